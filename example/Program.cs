@@ -9,19 +9,21 @@ using UnityEngine.UI;
 
 public class Host
 {
-    public Host()
+    /// <summary>The game is pointed at the score server at this address.</summary>
+    public Host(string server)
     {
         Engine.BuildScene = n =>
         {
             Console.WriteLine($"== scene {n} loaded");
-            Scenes.Build(n);
+            Scenes.Build(n, server);
         };
     }
 
+    /// <summary>Arguments: the PlayerPrefs file, the score server's address.</summary>
     public static void Main(string[] args)
     {
         PlayerPrefs.Path = args.Length > 0 ? args[0] : "playerprefs.json";
-        var host = new Host();
+        var host = new Host(args.Length > 1 ? args[1] : "http://127.0.0.1:8080");
         Engine.LoadLevel(0);
         string line;
         while (!Engine.QuitRequested && (line = Console.ReadLine()) != null && line.Trim() != "quit")

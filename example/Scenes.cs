@@ -5,10 +5,11 @@ using UnityEngine.UI;
 
 public static class Scenes
 {
-    public static void Build(int scene)
+    /// <summary>Scene 0, 1 or 2, with the score server's address set where the game asks for it.</summary>
+    public static void Build(int scene, string server)
     {
-        if (scene == 0) NameEntry();
-        else if (scene == 1) Menu();
+        if (scene == 0) NameEntry(server);
+        else if (scene == 1) Menu(server);
         else Round();
     }
 
@@ -37,12 +38,12 @@ public static class Scenes
         return box;
     }
 
-    static void NameEntry()
+    static void NameEntry(string server)
     {
         var master = Obj("MASTER");
         master.With<InternetAccess>();
         master.With<UserNameHelper>();
-        master.With<IOprovider>();
+        master.With<IOprovider>().ServerAddress = server;
         master.With<StartEnterUserName>();
         var canvas = UI("Canvas", null);
         UI("Panel", canvas).With<Animator>();
@@ -60,7 +61,7 @@ public static class Scenes
         UI("LoadingImg", canvas);
     }
 
-    static void Menu()
+    static void Menu(string server)
     {
         var record = UI("RankRecord", null);
         record.tag = "RankedRecordz";
@@ -75,7 +76,7 @@ public static class Scenes
         UI("SoundOnBtn", main);
         UI("SoundOffBtn", main);
         var rank = UI("RankPanel", canvas);
-        rank.With<RankedLoader>();
+        rank.With<RankedLoader>().ServerAddress = server;
         UI("ShareRankBtn", rank);
         UI("YouAreOffline", rank, "You are offline");
         UI("AlreadyCommited", rank, "This score is already shared");

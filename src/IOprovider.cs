@@ -8,6 +8,8 @@ using GameObj;
 public class IOprovider : MonoBehaviour
 {
     UserNameHelper userHelper;
+    // The score server's address, an inspector setting.
+    public string ServerAddress = "http://scores.example";
     // Use this for initialization
     void Awake()
     {
@@ -19,7 +21,7 @@ public class IOprovider : MonoBehaviour
 
     public void ValidateUserName(string username)
     {
-        var url = "http://scores.example/ScoreBoard/ValidateUserName";
+        var url = ServerAddress + "/ScoreBoard/ValidateUserName";
         var userCredentials = "{Name: \"" + username + "\"}";
         System.Collections.Generic.Dictionary<string, string> header = new System.Collections.Generic.Dictionary<string, string>();
         header.Add("Content-Type", "application/json");

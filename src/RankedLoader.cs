@@ -17,6 +17,8 @@ public class RankedLoader : MonoBehaviour
     private GameObject ShareRankBtn;
     private float currentCommitingScore;
     private BuildRankView rankView;
+    // The score server's address, an inspector setting.
+    public string ServerAddress = "http://scores.example";
 
     void Awake()
     {
@@ -46,7 +48,7 @@ public class RankedLoader : MonoBehaviour
         if (showloading) SetLoading();
         try
         {
-            var wwwInput = new WWW("http://scores.example/ScoreBoard/GetTopScoreBoard");
+            var wwwInput = new WWW(ServerAddress + "/ScoreBoard/GetTopScoreBoard");
             StartCoroutine(GetRankResultWaitForRequest(wwwInput));
         }
         catch (Exception)
@@ -89,7 +91,7 @@ public class RankedLoader : MonoBehaviour
         }
         else
         {
-            var url = "http://scores.example/ScoreBoard/SaveScore";
+            var url = ServerAddress + "/ScoreBoard/SaveScore";
             var userCredentials = "{  UserName: \"" + nameStr + "\", SecondsOnRide : \"" + secondsPlayedLoadStr.ToString().Replace(",", ".") + "\" }";
             userCredentials = new Crypto().Encrypt(userCredentials);
             userCredentials = "{ Token: \"" + userCredentials + "\"}";

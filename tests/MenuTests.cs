@@ -48,6 +48,21 @@ public class MenuTests : Play
     }
 
     [Fact]
+    public void WithNoServerTheRankingShowsYouAreOfflineUntilDismissed()
+    {
+        PlayerPrefs.SetString("PlayerName", "bob");
+        PlayerPrefs.SetFloat("PlayerBestScore", 42);
+        Engine.LoadLevel(1);
+        Do("wait 1.6", "click MASTER menuMASTER.ShowRank", "wait 0.95");
+        Assert.True(Shown("ShareRankBtn"));
+        WaitUntil(() => Shown("YouAreOffline"), 2);
+        Assert.False(Shown("ShareRankBtn"));
+        Do("click RankPanel RankedLoader.NoInternetAccessRemove", "wait 0.6");
+        Assert.False(Shown("RankPanel"));
+        Assert.True(Shown("MainPanel"));
+    }
+
+    [Fact]
     public void PanelsOpenAfterTheirDelaysEscapeGoesBackAndExitQuits()
     {
         Engine.LoadLevel(1);

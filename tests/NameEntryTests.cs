@@ -17,6 +17,15 @@ public class NameEntryTests : Play
     }
 
     [Fact]
+    public void WithNoServerTheNameCheckShowsYouAreOffline()
+    {
+        Do("wait 0.1", "click InputField UserNameInputHelper.OnSelect", "type carl", "wait 0.1", "click MASTER UserNameHelper.AcceptUserName");
+        WaitUntil(() => Shown("YouAreOffline"), 2);
+        Assert.False(Shown("LoadingImg"));
+        Assert.Equal("", PlayerPrefs.GetString("PlayerName"));
+    }
+
+    [Fact]
     public void ClosingTheErrorPopupReopensTheKeyboardWithAnEmptyName()
     {
         Do("wait 0.1", "click InputField UserNameInputHelper.OnSelect", "type ab", "wait 0.1", "key Return",

@@ -1,5 +1,7 @@
 using System;
 using System.IO;
+using System.Net;
+using System.Net.Sockets;
 using UnityEngine;
 using Xunit;
 
@@ -8,14 +10,16 @@ using Xunit;
 /// <summary>Each test plays the example's own scenes with the example's commands, on a PlayerPrefs file of its own.</summary>
 public abstract class Play : IDisposable
 {
-    protected readonly Host host = new Host();
+    /// <summary>Where no score server listens.</summary>
+    protected static readonly string Offline = "http://127.0.0.1:" + FreePort();
+    protected Host host = new Host(Offline);
     protected readonly StringWriter log = new StringWriter();
     readonly TextWriter console = Console.Out;
-    readonly string prefs = Path.Combine(Path.GetTempPath(), Guid.NewGuid() + ".json");
+    string prefs;
 
     protected Play()
     {
-        PlayerPrefs.Path = prefs;
+        FreshPrefs();
         Input.ReleaseAll();
         Engine.QuitRequested = false;
         UnityEngine.Random.InitState(7);
@@ -26,6 +30,22 @@ public abstract class Play : IDisposable
     {
         Console.SetOut(console);
         File.Delete(prefs);
+    }
+
+    public static int FreePort()
+    {
+        var probe = new TcpListener(IPAddress.Loopback, 0);
+        probe.Start();
+        var port = ((IPEndPoint)probe.LocalEndpoint).Port;
+        probe.Stop();
+        return port;
+    }
+
+    /// <summary>A new player: an empty PlayerPrefs file.</summary>
+    protected void FreshPrefs()
+    {
+        if (prefs != null) File.Delete(prefs);
+        PlayerPrefs.Path = prefs = Path.Combine(Path.GetTempPath(), Guid.NewGuid() + ".json");
     }
 
     protected void Do(params string[] commands)
