@@ -158,7 +158,7 @@ public class MASTER : MonoBehaviour
 			var fraction = (timez * 100) % 100;
 			EndGameScoreTime.text = string.Format("{0:0}:{1:00}:{2:00}", 
 			                                      Mathf.Abs((int)minutes), 
-			                                      Mathf.Abs (seconds), 
+			                                      Mathf.Abs ((int)seconds), 
 			                                      Mathf.Abs (fraction));
 			yield return new WaitForSeconds(0.01f);
 		}

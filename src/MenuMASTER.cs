@@ -221,7 +221,7 @@ public class menuMASTER : MonoBehaviour
             var minutesCounted = (minutes / 60f);
             var secondsCountedFull = minutes % 60;
             var millisecondsCounted = (minutes * 100f) % 100f;
-            thtBestScoreTb.text = string.Format("{0:0}:{1:00}:{2:00}", Mathf.Abs((int)minutesCounted), Mathf.Abs(secondsCountedFull), Mathf.Abs(millisecondsCounted));
+            thtBestScoreTb.text = string.Format("{0:0}:{1:00}:{2:00}", Mathf.Abs((int)minutesCounted), Mathf.Abs((int)secondsCountedFull), Mathf.Abs(millisecondsCounted));
         }
 
     }

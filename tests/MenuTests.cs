@@ -7,14 +7,14 @@ public class MenuTests : Play
     [Fact]
     public void TheMenuShowsTheBestAndAppliesTheSavedSound()
     {
-        PlayerPrefs.SetFloat("PlayerBestScore", 125.25f);
+        PlayerPrefs.SetFloat("PlayerBestScore", 125.75f);
         PlayerPrefs.SetInt("Sound", 1);
         Engine.LoadLevel(1);
         Do("wait 1.4");
         Assert.False(Shown("MainPanel"));
         Assert.Equal(0, AudioListener.volume);
         Do("wait 0.2");
-        Assert.Equal("2:05:25", Get<Text>("BestScoreTb").text);
+        Assert.Equal("2:05:75", Get<Text>("BestScoreTb").text);
     }
 
     [Fact]
