@@ -51,7 +51,13 @@ public class CarRotationHelper : MonoBehaviour {
         }
     }
 
+    /// <summary>
+    /// Closes the eyes for one second, shorter than the 3 s period, while the round is alive.
+    /// </summary>
     void FlashEyes() {
+        if (mtr.gameAlive) {
+            eyeSim.Flash(1f);
+        }
     }
 
 }

@@ -87,6 +87,11 @@ public class UserNameHelper : MonoBehaviour {
         }
     }
 
+    private void SetupInternetAccess() {
+        if (!HasNetwork)
+            YouAreOffline.SetActive(true);
+    }
+
     public void GoNextStage() {
         Application.LoadLevel(1);
     }

@@ -17,6 +17,17 @@ public class NameEntryTests : Play
     }
 
     [Fact]
+    public void TwoSecondsInTheOfflineNoticeShowsWhenThereIsNoNetwork()
+    {
+        Do("wait 0.1");
+        Get<InternetAccess>("MASTER").HasInternet = false;
+        Do("wait 1.8");
+        Assert.False(Shown("YouAreOffline"));
+        Do("wait 0.2");
+        Assert.True(Shown("YouAreOffline"));
+    }
+
+    [Fact]
     public void WithNoServerTheNameCheckShowsYouAreOffline()
     {
         Do("wait 0.1", "click InputField UserNameInputHelper.OnSelect", "type carl", "wait 0.1", "click MASTER UserNameHelper.AcceptUserName");

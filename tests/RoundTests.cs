@@ -109,6 +109,17 @@ public class RoundTests : Play
     }
 
     [Fact]
+    public void WhileTheRoundIsAliveTheEyesCloseToGreyAndOpenAgain()
+    {
+        Tap();
+        Do("wait 5.8");
+        var fade = Get<CameraFade>("Main Camera");
+        Assert.True(fade.overlay.a > 0.8f && fade.overlay.r > 0.4f);
+        Do("wait 0.8");
+        Assert.Equal(0, fade.overlay.a, 3);
+    }
+
+    [Fact]
     public void InsideADangerZoneTimeSlowsAndLeavingItRestoresIt()
     {
         Tap();
