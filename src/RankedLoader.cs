@@ -163,7 +163,7 @@ public class RankedLoader : MonoBehaviour
             }
             else
             {
-                if (www.isDone)
+                if (www.isDone && (www.error == null || www.error.Length == 0))
                 {
                     PlayerPrefs.SetFloat(GameEnums.LastCommitedScore.ToString(), currentCommitingScore);
                     LoadRank();

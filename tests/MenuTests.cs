@@ -57,6 +57,10 @@ public class MenuTests : Play
         Assert.True(Shown("ShareRankBtn"));
         WaitUntil(() => Shown("YouAreOffline"), 2);
         Assert.False(Shown("ShareRankBtn"));
+        // A share that fails is not kept as shared.
+        Do("click RankPanel RankedLoader.ShareRank");
+        WaitUntil(() => !Shown("LoadingImg"), 2);
+        Assert.Equal(0, PlayerPrefs.GetFloat("LastCommitedScore"));
         Do("click RankPanel RankedLoader.NoInternetAccessRemove", "wait 0.6");
         Assert.False(Shown("RankPanel"));
         Assert.True(Shown("MainPanel"));
