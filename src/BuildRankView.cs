@@ -55,11 +55,11 @@ public class BuildRankView : MonoBehaviour
                         break;
                     case "Result":
 
-                        var minutes = orderedScoreBoard[i - 1].Score;
+                        var minutes = Mathf.Round(orderedScoreBoard[i - 1].Score * 100f) / 100f;
                         var minutesCounted = (minutes / 60f);
                         var secondsCountedFull = minutes % 60;
                         var millisecondsCounted = (minutes * 100f) % 100f;
-                        x.GetComponent<Text>().text = string.Format("{0:0}:{1:00}:{2:00}", Mathf.Abs((int)minutesCounted), Mathf.Abs(secondsCountedFull), Mathf.Abs(millisecondsCounted));
+                        x.GetComponent<Text>().text = string.Format("{0:0}:{1:00}:{2:00}", Mathf.Abs((int)minutesCounted), Mathf.Abs((int)secondsCountedFull), Mathf.Abs(millisecondsCounted));
                         break;
                 }
             }

@@ -152,7 +152,7 @@ public class MASTER : MonoBehaviour
 		while(endGameScore > currentScore) 
 		{
 			currentScore += StepToReach;
-			var timez = currentScore;
+			var timez = Mathf.Round(currentScore * 100) / 100;
 			var minutes = timez / 60;
 			var seconds = timez % 60;
 			var fraction = (timez * 100) % 100;

@@ -217,7 +217,7 @@ public class menuMASTER : MonoBehaviour
         var time = PlayerPrefs.GetFloat(GameEnums.PlayerBestScore.ToString());
         if (time > 0)
         {
-            var minutes = time;
+            var minutes = Mathf.Round(time * 100f) / 100f;
             var minutesCounted = (minutes / 60f);
             var secondsCountedFull = minutes % 60;
             var millisecondsCounted = (minutes * 100f) % 100f;

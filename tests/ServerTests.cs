@@ -1,4 +1,6 @@
+using System.Collections.Generic;
 using System.Linq;
+using GameObj;
 using UnityEngine;
 using UnityEngine.UI;
 using Xunit;
@@ -68,6 +70,10 @@ public class ServerTests : Play
         Assert.Equal(new[] { new[] { "1", "bob", "2:05:00" }, new[] { "2", "ann", "0:30:00" } }, Ranking());
         var colours = GameObject.FindGameObjectsWithTag("RankedRecordz").Select(r => r.transform.Cast<Transform>().ElementAt(1).GetComponent<Text>().color);
         Assert.Equal(new[] { Color.green, Color.white }, colours);
+        // Hundredths that round up to a whole minute carry into the minutes.
+        Get<BuildRankView>("MASTER").BindRank(new List<GlobalScore> { new GlobalScore { User = "eve", Score = 59.996f } });
+        Do("wait 0.02");
+        Assert.Equal("1:00:00", Ranking()[0][2]);
     }
 
     [Fact]

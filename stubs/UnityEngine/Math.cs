@@ -130,6 +130,7 @@ namespace UnityEngine
         public const float Deg2Rad = (float)(Math.PI / 180), Rad2Deg = (float)(180 / Math.PI);
         public static int Abs(int v) => Math.Abs(v);
         public static float Abs(float v) => Math.Abs(v);
+        public static float Round(float f) => (float)Math.Round(f);
         public static float Clamp01(float v) => Math.Clamp(v, 0, 1);
         public static float Repeat(float t, float length) => t - (float)Math.Floor(t / length) * length;
         public static float Lerp(float a, float b, float t) => a + (b - a) * Clamp01(t);
