@@ -27,10 +27,10 @@ public class BuildRankView : MonoBehaviour
     }
     public void BindRank(List<GlobalScore> scoreBoard)
     {
-        var scrboard = GameObject.FindGameObjectsWithTag("RankedRecordz");
-        foreach (var obs in scrboard)
+        var oldRecords = GameObject.FindGameObjectsWithTag("RankedRecordz");
+        foreach (var oldRecord in oldRecords)
         {
-            Destroy(obs);
+            Destroy(oldRecord);
         }
         GameObject ContentPanel = GameObject.Find("RankPanel");
 
@@ -38,8 +38,8 @@ public class BuildRankView : MonoBehaviour
 
         for (var i = 1; i < orderedScoreBoard.Count() + 1; i++)
         {
-            GameObject Custompanel = GameObject.Instantiate(RankRecord) as GameObject;
-            foreach (Transform x in Custompanel.transform)
+            GameObject record = GameObject.Instantiate(RankRecord) as GameObject;
+            foreach (Transform x in record.transform)
             {
                 switch (x.gameObject.name)
                 {
@@ -55,17 +55,17 @@ public class BuildRankView : MonoBehaviour
                         break;
                     case "Result":
 
-                        var minutes = Mathf.Round(orderedScoreBoard[i - 1].Score * 100f) / 100f;
-                        var minutesCounted = (minutes / 60f);
-                        var secondsCountedFull = minutes % 60;
-                        var millisecondsCounted = (minutes * 100f) % 100f;
-                        x.GetComponent<Text>().text = string.Format("{0:0}:{1:00}:{2:00}", Mathf.Abs((int)minutesCounted), Mathf.Abs((int)secondsCountedFull), Mathf.Abs(millisecondsCounted));
+                        var roundedTime = Mathf.Round(orderedScoreBoard[i - 1].Score * 100f) / 100f;
+                        var minutes = (roundedTime / 60f);
+                        var seconds = roundedTime % 60;
+                        var hundredths = (roundedTime * 100f) % 100f;
+                        x.GetComponent<Text>().text = string.Format("{0:0}:{1:00}:{2:00}", Mathf.Abs((int)minutes), Mathf.Abs((int)seconds), Mathf.Abs(hundredths));
                         break;
                 }
             }
-            Custompanel.transform.parent = ContentPanel.transform;
-            var btn = Custompanel.GetComponent<RectTransform>();
-            btn.position = new Vector3(340, Yposition - (StepDown * i - 1), 0f);
+            record.transform.parent = ContentPanel.transform;
+            var recordRect = record.GetComponent<RectTransform>();
+            recordRect.position = new Vector3(340, Yposition - (StepDown * i - 1), 0f);
         }
 
     }

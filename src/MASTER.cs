@@ -17,7 +17,7 @@ public class MASTER : MonoBehaviour
 	public float currentScore  = 0;
 	
 	private AudioSource kamazAudio;
-	private AudioSource kaboomMute;
+	private AudioSource kaboomAudio;
 	private AudioSource btnClick;
 	
 	GameObject Cam;
@@ -73,7 +73,7 @@ public class MASTER : MonoBehaviour
 
 		kamazAudio = GameObject.Find("kamaz").GetComponent<AudioSource>() ;
 
-		kaboomMute = EndGameKaboom.GetComponent<AudioSource>() ;
+		kaboomAudio = EndGameKaboom.GetComponent<AudioSource>() ;
 
 		star1.SetActive (false);
 		star2.SetActive (false);
@@ -124,7 +124,7 @@ public class MASTER : MonoBehaviour
         if (!gameEnded) 
         {
 			EndGameKaboom.SetActive(true);
-			kaboomMute.mute = false;
+			kaboomAudio.mute = false;
 			Destroy(kamazAudio);
             gameAlive = false;
             kaboomStuffs.SetActive(true);
@@ -152,14 +152,14 @@ public class MASTER : MonoBehaviour
 		while(endGameScore > currentScore) 
 		{
 			currentScore += StepToReach;
-			var timez = Mathf.Round(currentScore * 100) / 100;
-			var minutes = timez / 60;
-			var seconds = timez % 60;
-			var fraction = (timez * 100) % 100;
+			var roundedTime = Mathf.Round(currentScore * 100) / 100;
+			var minutes = roundedTime / 60;
+			var seconds = roundedTime % 60;
+			var hundredths = (roundedTime * 100) % 100;
 			EndGameScoreTime.text = string.Format("{0:0}:{1:00}:{2:00}", 
 			                                      Mathf.Abs((int)minutes), 
 			                                      Mathf.Abs ((int)seconds), 
-			                                      Mathf.Abs (fraction));
+			                                      Mathf.Abs (hundredths));
 			yield return new WaitForSeconds(0.01f);
 		}
 	}

@@ -213,15 +213,15 @@ public class menuMASTER : MonoBehaviour
      */
     public void ShowBestScore()
     {
-        var thtBestScoreTb = GameObject.Find("BestScoreTb").GetComponent<Text>();
+        var bestScoreTb = GameObject.Find("BestScoreTb").GetComponent<Text>();
         var time = PlayerPrefs.GetFloat(GameEnums.PlayerBestScore.ToString());
         if (time > 0)
         {
-            var minutes = Mathf.Round(time * 100f) / 100f;
-            var minutesCounted = (minutes / 60f);
-            var secondsCountedFull = minutes % 60;
-            var millisecondsCounted = (minutes * 100f) % 100f;
-            thtBestScoreTb.text = string.Format("{0:0}:{1:00}:{2:00}", Mathf.Abs((int)minutesCounted), Mathf.Abs((int)secondsCountedFull), Mathf.Abs(millisecondsCounted));
+            var roundedTime = Mathf.Round(time * 100f) / 100f;
+            var minutes = (roundedTime / 60f);
+            var seconds = roundedTime % 60;
+            var hundredths = (roundedTime * 100f) % 100f;
+            bestScoreTb.text = string.Format("{0:0}:{1:00}:{2:00}", Mathf.Abs((int)minutes), Mathf.Abs((int)seconds), Mathf.Abs(hundredths));
         }
 
     }

@@ -52,8 +52,8 @@ public class RandomActivator : MonoBehaviour
             float x = Random.Range(-4.6f, 3.9f);
             float z = 40 + kamaz.transform.position.z;
             float y = 1f;
-            var temp = Instantiate(SodaBark, new Vector3(x, y, z), transform.rotation);
-            Destroy(temp, 10);
+            var soda = Instantiate(SodaBark, new Vector3(x, y, z), transform.rotation);
+            Destroy(soda, 10);
         }
         Invoke("CreateSodaOnRoad", Random.Range(3, 10));
     }
@@ -64,8 +64,8 @@ public class RandomActivator : MonoBehaviour
             float x = Random.Range(-4.6f, 3.9f);
             float z = 60 + kamaz.transform.position.z;
             float y = 1f;
-            var temp = Instantiate(KendoBus, new Vector3(x, 0, z), new Quaternion(0, 90, 0, 90));
-            Destroy(temp, 10);
+            var bus = Instantiate(KendoBus, new Vector3(x, 0, z), new Quaternion(0, 90, 0, 90));
+            Destroy(bus, 10);
         }
         Invoke("CreateKendoBusOnRoad", Random.Range(8, 12));
     }

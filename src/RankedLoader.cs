@@ -82,9 +82,9 @@ public class RankedLoader : MonoBehaviour
     {
         SetLoading();
         var nameStr = PlayerPrefs.GetString(GameEnums.PlayerName.ToString());
-        var secondsPlayedLoadStr = currentCommitingScore = PlayerPrefs.GetFloat(GameEnums.PlayerBestScore.ToString());
+        var bestScore = currentCommitingScore = PlayerPrefs.GetFloat(GameEnums.PlayerBestScore.ToString());
         var secondsLast = PlayerPrefs.GetFloat(GameEnums.LastCommitedScore.ToString());
-        if (secondsLast == secondsPlayedLoadStr)
+        if (secondsLast == bestScore)
         {
             AlreadyCommited.SetActive(true);
             RemoveLoading();
@@ -92,7 +92,7 @@ public class RankedLoader : MonoBehaviour
         else
         {
             var url = ServerAddress + "/ScoreBoard/SaveScore";
-            var userCredentials = "{  UserName: \"" + nameStr + "\", SecondsOnRide : \"" + secondsPlayedLoadStr.ToString().Replace(",", ".") + "\" }";
+            var userCredentials = "{  UserName: \"" + nameStr + "\", SecondsOnRide : \"" + bestScore.ToString().Replace(",", ".") + "\" }";
             userCredentials = new Crypto().Encrypt(userCredentials);
             userCredentials = "{ Token: \"" + userCredentials + "\"}";
             Dictionary<string, string> header = new Dictionary<string, string>();

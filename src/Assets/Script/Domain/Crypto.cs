@@ -8,18 +8,18 @@ namespace Assets.Script.Domain {
     /// </summary>
     public class Crypto {
         private string key = "PLACEHOLDER_KEY";
-        private string That(string text, int sign) {
+        private string Shift(string text, int sign) {
             char[] charKey = key.ToArray();
             char[] charText = text.ToArray();
             return new String(Enumerable.Range(0, text.Length).Select(x => (char)(charText[x] + sign * charKey[x % key.Length])).ToArray());
         }
 
         public string Encrypt(string text) {
-            return That(text, 1);
+            return Shift(text, 1);
         }
 
         public string Decrypt(string text) {
-            return That(text, -1);
+            return Shift(text, -1);
         }
     }
 }
