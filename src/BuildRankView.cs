@@ -51,7 +51,7 @@ public class BuildRankView : MonoBehaviour
                         {
                             x.GetComponent<Text>().color = Color.green;
                         }
-                        x.GetComponent<Text>().text = orderedScoreBoard[i - 1].User.ToString();
+                        x.GetComponent<Text>().text = orderedScoreBoard[i - 1].User;
                         break;
                     case "Result":
 

@@ -20,8 +20,7 @@ public class FpsScript : MonoBehaviour {
 
         if (timeleft <= 0.0) {
             float fps = accum / frames;
-            string format = System.String.Format("{0:F2} FPS", fps);
-            guiText.text = format;
+            guiText.text = System.String.Format("{0:F2} FPS", fps);
 
             // Red below 10 FPS, yellow below 30, green otherwise.
             if (fps < 10)

@@ -26,7 +26,7 @@ public class IOprovider : MonoBehaviour
         System.Collections.Generic.Dictionary<string, string> header = new System.Collections.Generic.Dictionary<string, string>();
         header.Add("Content-Type", "application/json");
         header.Add("Cookie", "Our session cookie");
-        byte[] inputBytes = System.Text.Encoding.UTF8.GetBytes(userCredentials.ToCharArray());
+        byte[] inputBytes = System.Text.Encoding.UTF8.GetBytes(userCredentials);
         try
         {
             var wwwInput = new WWW(url, inputBytes, header);

@@ -98,7 +98,7 @@ public class RankedLoader : MonoBehaviour
             Dictionary<string, string> header = new Dictionary<string, string>();
             header.Add("Content-Type", "application/json");
             header.Add("Cookie", "Our session cookie");
-            byte[] inputBytes = System.Text.Encoding.UTF8.GetBytes(userCredentials.ToCharArray());
+            byte[] inputBytes = System.Text.Encoding.UTF8.GetBytes(userCredentials);
             try
             {
                 var wwwInput = new WWW(url, inputBytes, header);

@@ -12,7 +12,7 @@ public class StartUpCamera : MonoBehaviour {
 		startupcam = GameObject.Find("StartUpCamera");
 		kamaz = GameObject.Find("kamaz");
 		
-		camFade = camFade = GameObject.Find("Main Camera").GetComponent<CameraFade>();
+		camFade = GameObject.Find("Main Camera").GetComponent<CameraFade>();
 	}
 	
 	void Start () {
